@@ -8,8 +8,8 @@ public class Block : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Moves left one world unit per second in local space.
-        transform.Translate(Vector2.left * Time.deltaTime);
+        // Moves left at the generator's current speed, in world units per second.
+        transform.Translate(Vector2.left * CG.currentSpeed * Time.deltaTime);
     }
 
     private void OnTriggerEnter2D(Collider2D collision)

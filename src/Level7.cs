@@ -40,9 +40,7 @@ public class Level7 : MonoBehaviour
 
         enemy.RemoveEvent += new Enemy.RemoveDelegate(onRemove);
         enemyObj = transform.Find("enemy").gameObject;
-
-
-
+        createJoint();
     }
 
     /// <summary>
