@@ -191,7 +191,6 @@ public class GameTests
         Transform[] links = Panel().transform.Cast<Transform>().Where(link => link.gameObject.name == "link(Clone)").ToArray();
         Assert.Equal(7, links.Length);
         Assert.Same(links[6].GetComponent<Rigidbody2D>(), Find("enemy").GetComponent<HingeJoint2D>().connectedBody);
-        Engine.Frame();
         Assert.Equal(-0.6f, Find("enemy").position.y, 3);
         Click("playerA");
         Engine.Run(2);

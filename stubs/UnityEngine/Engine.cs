@@ -30,7 +30,7 @@ namespace UnityEngine
         /// </summary>
         public static void Run(float seconds)
         {
-            for (int i = 0; i < Math.Round(seconds / 0.02f); i++)
+            for (int i = 0; i < Math.Round(seconds / Time.frame); i++)
             {
                 Frame();
             }
@@ -43,13 +43,13 @@ namespace UnityEngine
         public static void Frame()
         {
             time += Time.deltaTime;
-            foreach (MonoBehaviour behaviour in Behaviours().Where(b => !b.started))
+            foreach (MonoBehaviour behaviour in All<MonoBehaviour>().Where(b => !b.started))
             {
                 behaviour.started = true;
                 Send(behaviour, "Start");
             }
             Step();
-            foreach (MonoBehaviour behaviour in Behaviours().Where(b => b.started))
+            foreach (MonoBehaviour behaviour in All<MonoBehaviour>().Where(b => b.started))
             {
                 if (behaviour.gameObject.activeInHierarchy) Send(behaviour, "Update");
             }
@@ -70,9 +70,12 @@ namespace UnityEngine
         internal static IEnumerable<GameObject> Walk(GameObject go) => !go.activeSelf ? Enumerable.Empty<GameObject>() :
             new[] { go }.Concat(go.transform.children.ToList().SelectMany(child => Walk(child.gameObject)));
 
-        static List<T> All<T>() => roots.ToList().SelectMany(Walk).SelectMany(go => go.components.OfType<T>()).ToList();
+        /// <summary>
+        /// The components of type T on the active objects from go down.
+        /// </summary>
+        internal static IEnumerable<T> Components<T>(GameObject go) => Walk(go).SelectMany(g => g.components.OfType<T>());
 
-        static List<MonoBehaviour> Behaviours() => All<MonoBehaviour>();
+        static List<T> All<T>() => roots.ToList().SelectMany(Components<T>).ToList();
 
         /// <summary>
         /// Awake for the behaviours of an active object and its children that have not had it.
@@ -80,7 +83,7 @@ namespace UnityEngine
         internal static void Wake(GameObject go)
         {
             if (!go.activeInHierarchy) return;
-            foreach (MonoBehaviour behaviour in Walk(go).SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => !b.awoken).ToList())
+            foreach (MonoBehaviour behaviour in Components<MonoBehaviour>(go).Where(b => !b.awoken).ToList())
             {
                 behaviour.awoken = true;
                 Send(behaviour, "Awake");
@@ -147,7 +150,7 @@ namespace UnityEngine
         static readonly Vector2 gravity = new Vector2(0, -9.81f);
 
         /// <summary>
-        /// One physics step. Dynamic bodies fall; a move that would push a body's solid box into another
+        /// One physics step. Free Dynamic bodies fall, then hinged ones are held; a move that would push a body's solid box into another
         /// solid box is not made (the body comes to rest against it) and the two touch. Boxes that start
         /// to overlap or touch get OnTriggerEnter2D where either is a trigger, else OnCollisionEnter2D.
         /// </summary>
@@ -157,16 +160,9 @@ namespace UnityEngine
             if (dt == 0) return;
             List<BoxCollider2D> boxes = All<BoxCollider2D>();
             var touching = new HashSet<(Collider2D, Collider2D)>();
-            foreach (Rigidbody2D body in All<Rigidbody2D>().Where(b => b.bodyType == RigidbodyType2D.Dynamic))
+            List<Rigidbody2D> bodies = All<Rigidbody2D>().Where(b => b.bodyType == RigidbodyType2D.Dynamic).ToList();
+            foreach (Rigidbody2D body in bodies.Where(b => !Held(b)))
             {
-                HingeJoint2D hinge = body.GetComponent<HingeJoint2D>();
-                if (hinge && hinge.connectedBody)
-                {
-                    Transform held = hinge.connectedBody.transform;
-                    body.transform.position = held.position + (Vector3)Vector2.Scale(hinge.connectedAnchor, held.lossyScale);
-                    body.velocity = Vector2.zero;
-                    continue;
-                }
                 body.velocity += gravity * body.gravityScale * dt;
                 BoxCollider2D own = body.GetComponent<BoxCollider2D>();
                 var solid = boxes.Where(box => own && !own.isTrigger && box != own && !box.isTrigger);
@@ -182,6 +178,7 @@ namespace UnityEngine
                 body.velocity = Vector2.zero;
                 hits.ForEach(box => touching.Add(Pair(own, box)));
             }
+            bodies.Where(Held).ToList().ForEach(Hold);
             for (int i = 0; i < boxes.Count; i++)
             {
                 for (int j = i + 1; j < boxes.Count; j++)
@@ -203,6 +200,21 @@ namespace UnityEngine
                 }
             }
             contacts = touching;
+        }
+
+        static bool Held(Rigidbody2D body) => body.GetComponent<HingeJoint2D>() is HingeJoint2D hinge && hinge.connectedBody;
+
+        /// <summary>
+        /// Holds a hinged body at its connected body's position plus connectedAnchor times that body's
+        /// lossy scale, after the free bodies have moved and the connected body is itself held.
+        /// </summary>
+        static void Hold(Rigidbody2D body)
+        {
+            HingeJoint2D hinge = body.GetComponent<HingeJoint2D>();
+            Transform held = hinge.connectedBody.transform;
+            if (Held(hinge.connectedBody)) Hold(hinge.connectedBody);
+            body.transform.position = held.position + (Vector3)Vector2.Scale(hinge.connectedAnchor, held.lossyScale);
+            body.velocity = Vector2.zero;
         }
 
         static (Collider2D, Collider2D) Pair(Collider2D a, Collider2D b) => a.id < b.id ? (a, b) : (b, a);

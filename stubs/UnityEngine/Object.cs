@@ -69,7 +69,7 @@ namespace UnityEngine
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-        public T GetComponentInChildren<T>() => Engine.Walk(this).SelectMany(go => go.components.OfType<T>()).FirstOrDefault();
+        public T GetComponentInChildren<T>() => Engine.Components<T>(this).FirstOrDefault();
 
         public T AddComponent<T>() where T : Component
         {

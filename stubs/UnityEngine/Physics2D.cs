@@ -18,7 +18,7 @@ namespace UnityEngine
         /// </summary>
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
         {
-            velocity += force / mass * (mode == ForceMode2D.Impulse ? 1 : 0.02f);
+            velocity += force / mass * (mode == ForceMode2D.Impulse ? 1 : Time.frame);
         }
     }
 

@@ -39,12 +39,12 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float timeScale = 1;
-
         /// <summary>
         /// A frame is 0.02 s of game time, scaled.
         /// </summary>
-        public static float deltaTime => 0.02f * timeScale;
+        internal const float frame = 0.02f;
+        public static float timeScale = 1;
+        public static float deltaTime => frame * timeScale;
     }
 
     public static class Input
