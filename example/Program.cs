@@ -71,8 +71,8 @@ public static class Scenes
     }
 
     /// <summary>
-    /// Blocks start inside the generator's "Block" trigger and run along the floor past the "Finish"
-    /// object to the player.
+    /// Blocks start inside the generator's "Block" trigger and run along the floor to the player, and
+    /// past it to the "Finish" object that removes them.
     /// </summary>
     static void Runner()
     {
@@ -80,7 +80,7 @@ public static class Scenes
         GameObject player = Box(Make("player", null, -5, -2.5f), 0.5f, 0.5f, false);
         player.AddComponent<Rigidbody2D>().mass = 0.1f;
         player.AddComponent<Player>();
-        Box(Make("finish", null, 0, -2.5f), 0.5f, 0.5f, true).tag = "Finish";
+        Box(Make("finish", null, -6, -2.5f), 0.5f, 0.5f, true).tag = "Finish";
         GameObject generator = Box(Make("generator", null, 6, -2.5f), 1, 1, true);
         generator.tag = "Block";
         // Inactive until its fields are set, since its Awake spawns the first block.

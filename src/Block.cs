@@ -22,7 +22,7 @@ public class Block : MonoBehaviour
         }
         if (collision.gameObject.CompareTag("Finish"))
         {
-            Destroy(collision.gameObject);
+            Destroy(gameObject);
         }
 
     }

@@ -260,21 +260,22 @@ public class GameTests
 
         Engine.Run(3);
         Assert.Equal(0, Time.timeScale);
-        Assert.True(finish == null);
+        Assert.True(finish != null);
 
         Load(2);
         Assert.Equal(1, Time.timeScale);
         Object.Destroy(GameObject.Find("player"));
         generator = GameObject.Find("generator").GetComponent<BlockGenerator>();
         var spawns = new List<int>();
-        Transform first = Engine.roots.Single(root => root.GetComponent<Block>()).transform;
         for (int frame = 0; frame < 600; frame++)
         {
-            int blocks = Engine.roots.Count(root => root.GetComponent<Block>());
-            float x = first.position.x;
+            var before = Engine.roots.Where(root => root.GetComponent<Block>()).ToDictionary(root => root, root => root.transform.position.x);
             Engine.Frame();
-            Assert.Equal(-generator.currentSpeed * 0.02f, first.position.x - x, 4);
-            if (Engine.roots.Count(root => root.GetComponent<Block>()) > blocks) spawns.Add(frame);
+            var blocks = Engine.roots.Where(root => root.GetComponent<Block>()).ToList();
+            Assert.All(blocks.Where(before.ContainsKey), block => Assert.Equal(-generator.currentSpeed * 0.02f, block.transform.position.x - before[block], 4));
+            // A block is gone once it touches the finish at x -6.
+            Assert.All(blocks, block => Assert.True(block.transform.position.x > -6));
+            if (blocks.Any(block => !before.ContainsKey(block))) spawns.Add(frame);
         }
         Assert.InRange(generator.currentSpeed, generator.maxSpeed, generator.maxSpeed + generator.speedMultiplier);
         Assert.True(spawns.Count > 5);
