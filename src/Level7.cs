@@ -52,10 +52,10 @@ public class Level7 : MonoBehaviour
         var rb = firstHead;
         // Builds a chain of 7 prefab links starting from ballB, each hinged to the one before.
         for (var i = 0; i < 7; i++) {
-            var ns = Instantiate(ballPerfabs, this.transform.position, Quaternion.identity);
-            ns.transform.SetParent(transform, false);
-            ns.transform.localScale = new Vector3(0.5f, 0.5f, 0);
-            var joint = ns.GetComponent<HingeJoint2D>();
+            var link = Instantiate(ballPerfabs, this.transform.position, Quaternion.identity);
+            link.transform.SetParent(transform, false);
+            link.transform.localScale = new Vector3(0.5f, 0.5f, 0);
+            var joint = link.GetComponent<HingeJoint2D>();
             joint.autoConfigureConnectedAnchor = false;
             joint.anchor = new Vector2(0, 0);
             joint.connectedBody = rb;
@@ -63,13 +63,13 @@ public class Level7 : MonoBehaviour
             // this offset is kept.
             joint.connectedAnchor = new Vector2(0, -80);
             // The next link attaches to this one, so rb always holds the current chain tail.
-            rb = ns.GetComponent<Rigidbody2D>();
+            rb = link.GetComponent<Rigidbody2D>();
         }
         // The enemy's own hinge closes the chain onto the last link.
-        var s = enemyObj.GetComponent<HingeJoint2D>(); //end tail
-        s.autoConfigureConnectedAnchor = false;
-        s.connectedAnchor = new Vector2(0, -80);
-        s.connectedBody = rb;
+        var enemyJoint = enemyObj.GetComponent<HingeJoint2D>(); //end tail
+        enemyJoint.autoConfigureConnectedAnchor = false;
+        enemyJoint.connectedAnchor = new Vector2(0, -80);
+        enemyJoint.connectedBody = rb;
     }
     void StratDownA() {
         rdA.AddForce(Vector2.up * jumpSpeed, ForceMode2D.Impulse);
