@@ -26,7 +26,7 @@ public class Level7 : MonoBehaviour
         rdA = transform.Find("playerA").GetComponent<Rigidbody2D>();
         playerA.onClick.AddListener(() => { StratDownA(); });
         ball = rdA.GetComponent<Ball>();//获取ball对象
-        ball.RemoveEvent += new Ball.RemoveDelegate(onBallRemove);//注册事件
+        ball.RemoveEvent += onBallRemove;//注册事件
         playerB = transform.Find("playerB").GetComponent<Button>();
         rdB = transform.Find("playerB").GetComponent<Rigidbody2D>();
         playerB.onClick.AddListener(() => { StratDownB(); });
@@ -38,7 +38,7 @@ public class Level7 : MonoBehaviour
         blockB.onClick.AddListener(() => { Destroy(playerBObj.transform.Find("blockB").gameObject); });//删除unity自带按钮！！！！！
         firstHead = transform.Find("ballB").GetComponent<Rigidbody2D>();
 
-        enemy.RemoveEvent += new Enemy.RemoveDelegate(onRemove);
+        enemy.RemoveEvent += onRemove;
         enemyObj = transform.Find("enemy").gameObject;
         createJoint();
     }

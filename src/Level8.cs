@@ -29,7 +29,7 @@ public class Level8 : MonoBehaviour
         playerAObj = transform.Find("playerA").gameObject;
         playerBObj = transform.Find("playerB").gameObject;
         enemy = transform.Find("enemy").GetComponent<Enemy>();
-        enemy.RemoveEvent += new Enemy.RemoveDelegate(onRemove);
+        enemy.RemoveEvent += onRemove;
         endline = transform.Find("endline").gameObject;
 
     }
